@@ -38,6 +38,9 @@ public class BezierSpline : MonoBehaviour {
 	
 	public void SetControlPoint (int index, Vector3 point) {
 		points[index] = point;
+		if (loop && index == 0) {
+			points[points.Length - 1] = point;
+		}
 	}
 	
 	/// <summary>

@@ -1,0 +1,5 @@
+public enum BezierControlPointMode {
+	Free,
+	Aligned,
+	Mirrored
+}
