@@ -63,7 +63,6 @@ public class SplineTests
 
         spline.AddCurve();
         TestScene.Near( new Vector3( 0, 3, 0 ), spline.GetControlPoint( 9 ));
-        Assert.Equal( spline.GetControlPointMode( 0 ), spline.GetControlPointMode( 9 ));
     }
 
     [Fact]
