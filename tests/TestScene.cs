@@ -17,8 +17,10 @@ static class TestScene
     public static void Start( bool keepSave = false )
     {
         EngineHost.ClearScene();
-        // A new process starts with no tutorials cached.
+        // A new process starts with no tutorials cached and nothing in focus.
         typeof( Tutorial ).GetField( "allTutorials", BindingFlags.NonPublic | BindingFlags.Static ).SetValue( null, null );
+        FocusController.viewFocus = FocusController.viewFurniture = null;
+        FocusController.viewPlaceable = null;
         if( !keepSave )
         {
             folder = Directory.CreateTempSubdirectory( "plantgame" ).FullName;
