@@ -197,10 +197,7 @@ public static class Scene
         switch( verb )
         {
             case "wait":
-                for( float t = 0; t < float.Parse( arg, System.Globalization.CultureInfo.InvariantCulture ); t += frameLength )
-                {
-                    EngineHost.Frame( frameLength );
-                }
+                Wait( float.Parse( arg, System.Globalization.CultureInfo.InvariantCulture ));
                 return State();
             case "key":
                 EngineHost.PressKey( arg == "space" ? KeyCode.Space : KeyCode.None );
@@ -243,6 +240,14 @@ public static class Scene
         }
         EngineHost.Frame( frameLength );
         return State();
+    }
+
+    public static void Wait( float seconds )
+    {
+        for( int i = 0; i < System.Math.Round( seconds / frameLength ); i++ )
+        {
+            EngineHost.Frame( frameLength );
+        }
     }
 
     public static string State()

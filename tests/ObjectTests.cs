@@ -9,7 +9,7 @@ public class ObjectTests
         EngineHost.ClearScene();
         RotateSlowly rotate = new GameObject( "Fan" ).AddComponent<RotateSlowly>();
 
-        TestScene.Run( 1f );
+        Scene.Wait( 1f );
 
         Assert.Equal( Mathf.PI, rotate.transform.localEulerAngles.z, 3 );
     }
@@ -58,11 +58,11 @@ public class ObjectTests
         TestScene.General.blossoms = 5;
         RotateableWallFurniture poster = TestScene.Buy<RotateableWallFurniture>( 200 );
 
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.Equal( 0f, poster.visualParent.transform.localEulerAngles.z, 3 );
 
         poster.furnitureData.visualFloatZero = 1f;
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.Equal( 30f, poster.visualParent.transform.localEulerAngles.z, 3 );
     }
 }

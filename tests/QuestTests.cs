@@ -24,11 +24,11 @@ public class QuestTests
         Assert.Equal( Focusable.status.notification, todoList.GetStatus( out string text, out bool noShow ));
 
         FocusController.ChangeViewToFocusOn( todoList );
-        TestScene.Run( 2.5f );
+        Scene.Wait( 2.5f );
 
         Assert.Equal( 5, TestScene.General.blossoms );
         Assert.Equal( "<s>• Buy a plant</s>", todoList.questVisuals[0].txt.text );
-        TestScene.Run( 1f );
+        Scene.Wait( 1f );
         Assert.Equal( "• Put a plant on furniture", todoList.questVisuals[0].txt.text );
         Assert.Equal( 1f, todoList.questVisuals[0].txt.alpha );
         Assert.Equal( Focusable.status.none, todoList.GetStatus( out text, out noShow ));
@@ -44,11 +44,11 @@ public class QuestTests
         TestScene.General.questsComplete.Add( 1 );
         TestScene.General.questsClaimed.AddRange( new[] { 3, 4 } );
 
-        TestScene.Run( 2f );
+        Scene.Wait( 2f );
         Assert.Equal( 0, TestScene.General.blossoms );
 
         FocusController.ChangeViewToFocusOn( todoList );
-        TestScene.Run( 4f );
+        Scene.Wait( 4f );
         Assert.Equal( 10, TestScene.General.blossoms );
         Assert.Equal( "<s>• Water a plant</s>", todoList.questVisuals[1].txt.text );
         Assert.Null( QuestControl.questControl.GetNextAvailableQuest() );
@@ -61,7 +61,7 @@ public class QuestTests
         Assert.Equal( new[] { "• Move into the flat", "• Grow a plant", "• only drink <u>socially</u>" }, Lines( todoList.storyQuestVisuals ));
 
         TestScene.General.questsComplete.Add( 100 );
-        TestScene.Run( 4.5f );
+        Scene.Wait( 4.5f );
 
         Assert.Equal( new[] { "• Grow a plant", "• Fill the flat with plants", "• only drink <u>socially</u>" }, Lines( todoList.storyQuestVisuals ));
     }
@@ -78,18 +78,18 @@ public class QuestTests
         Nursery.hasShownPlantCard = false;
 
         nursery.taskFurnitureData.taskIndex = 0;
-        TestScene.Run( 5f );
+        Scene.Wait( 5f );
         Assert.Equal( 1f, study.fill.localScale.x );
 
         FocusController.ChangeViewToFocusOn( nursery );
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.Equal( 0.51f, study.fill.localScale.x, 2 );
         study.taskIndex = 1;
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.False( study.bar.activeSelf );
 
         Assert.False( Nursery.hasShownPlantCard );
-        TestScene.Run( 5f );
+        Scene.Wait( 5f );
         Assert.True( Nursery.hasShownPlantCard );
     }
 }

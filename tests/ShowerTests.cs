@@ -9,7 +9,7 @@ public class ShowerTests
         TestScene.General.shopUnlocks.Add( 114 );
         SaveLoad.gameState.furnitureData[1].visualBoolZero = waterOn;
         RoomControl.roomController.SwitchToRoom( 1 );
-        TestScene.Run( 0.2f );
+        Scene.Wait( 0.2f );
         return (Shower) Furniture.FindFurniture( 1 );
     }
 
@@ -28,7 +28,7 @@ public class ShowerTests
         TestScene.Near( tub.curtainClosedPosition.transform.position, tub.curtain.transform.position );
 
         FocusController.ChangeViewToFocusOn( tub );
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.Equal( 0.5f, tub.showerAudio.volume );
     }
 
@@ -38,13 +38,13 @@ public class ShowerTests
         Shower tub = EnterBathroom( true );
 
         ((Window) Furniture.FindFurniture( 2 )).Open( true );
-        TestScene.Run( 0.2f );
+        Scene.Wait( 0.2f );
         Assert.False( Shower.steamyBathroom );
         Assert.False( tub.roomSteamPS.isPlaying );
         Assert.True( Shower.showerOn );
 
         tub.furnitureData.visualBoolZero = false;
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.False( tub.showerOnPS[0].isPlaying );
         Assert.False( tub.showerAudio.isPlaying );
         Assert.False( Shower.showerOn );

@@ -127,7 +127,7 @@ public class SplineTests
         walker.mode = mode;
         walker.lookForward = true;
 
-        TestScene.Run( seconds );
+        Scene.Wait( seconds );
 
         TestScene.Near( new Vector3( x, 0, 0 ), walker.transform.position );
         TestScene.Near( Vector3.right, walker.transform.forward );

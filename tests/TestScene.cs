@@ -27,16 +27,9 @@ static class TestScene
             Directory.SetCurrentDirectory( folder );
         }
         Scene.Build( folder );
-        Run( 0.1f );
+        Scene.Wait( Scene.frameLength );
     }
 
-    public static void Run( float seconds )
-    {
-        for( int i = 0; i < System.Math.Round( seconds / Scene.frameLength ); i++ )
-        {
-            EngineHost.Frame( Scene.frameLength );
-        }
-    }
 
     public static GeneralData General => SaveLoad.gameState.generalData;
 

@@ -20,11 +20,11 @@ public class TutorialTests
         Assert.False( Scene.tutorial.tutorialData.currentSegmentActive );
 
         TitleScreenView.titleScreenView.canvas.enabled = false;
-        TestScene.Run( 0.2f );
+        Scene.Wait( 0.2f );
         Assert.True( Scene.tutorial.tutorialData.currentSegmentActive );
         Assert.Single( TutorialControl.activeTutorials );
         Segment().Confirmed();
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
         Assert.Equal( 1, Scene.tutorial.tutorialData.currentSegment );
 
         TestScene.Start( true );
@@ -41,10 +41,10 @@ public class TutorialTests
         TestScene.Start();
         TitleScreenView.titleScreenView.canvas.enabled = false;
         Scene.tutorial.tutorialData.currentSegment = 3;
-        TestScene.Run( 0.2f );
+        Scene.Wait( 0.2f );
 
         EngineHost.PressKey( KeyCode.Space );
-        TestScene.Run( 0.1f );
+        Scene.Wait( 0.1f );
 
         Assert.Equal( 4, Scene.tutorial.tutorialData.currentSegment );
     }
@@ -60,7 +60,7 @@ public class TutorialTests
 
         ShopView.shopView.canvas.enabled = true;
         ChangeRoomView.crView.canvas.enabled = true;
-        TestScene.Run( 1.1f );
+        Scene.Wait( 1.1f );
         Check( TutorialSegment.checkTypes.shopOpen, true );
         Check( TutorialSegment.checkTypes.popUpOpen, true );
         Check( TutorialSegment.checkTypes.changeRoomViewOpen, true );
