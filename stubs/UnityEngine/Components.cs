@@ -57,8 +57,7 @@ namespace UnityEngine {
             }
             var m = methods[(int)msg];
             if (m == null) return;
-            var result = m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
-            if (msg == Message.Start && result is IEnumerator routine) StartCoroutine(routine);
+            m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
 
         // Brings the lifecycle state in line with the object's activity and `enabled`.
@@ -103,7 +102,6 @@ namespace UnityEngine {
             return c;
         }
 
-        public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
     }
 
     public class YieldInstruction { }
@@ -119,29 +117,20 @@ namespace UnityEngine {
         internal bool done;
         int yieldFrame;
         float resumeAt;
-        Coroutine waitFor, waiter;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-        internal bool Ready => Time.frameCount > yieldFrame && Time.time >= resumeAt && (waitFor == null || waitFor.done);
+        internal bool Ready => Time.frameCount > yieldFrame && Time.time >= resumeAt;
 
         internal void Step() {
             bool more;
             try { more = routine.MoveNext(); } catch { done = true; throw; }
             if (!more) {
                 done = true;
-                if (waiter != null && !waiter.done && !waiter.owner.destroyed && waiter.owner.gameObject.Live) waiter.Step();
                 return;
             }
             yieldFrame = Time.frameCount;
-            resumeAt = 0;
-            waitFor = null;
-            switch (routine.Current) {
-                case WaitForSeconds w: resumeAt = Time.time + w.seconds; break;
-                case Coroutine c: waitFor = c; break;
-                case IEnumerator e: waitFor = owner.StartCoroutine(e); break;
-            }
-            if (waitFor != null && !waitFor.done) waitFor.waiter = this;
+            resumeAt = routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
     }
 

@@ -7,7 +7,6 @@ namespace UnityEngine {
         internal bool active = true, prefab, dying;
         readonly Transform _transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool inScene) {

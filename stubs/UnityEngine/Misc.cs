@@ -10,7 +10,7 @@ namespace UnityEngine {
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
+    public enum KeyCode { None = 0, Space = 32 }
 
     public static class Input {
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
