@@ -21,18 +21,13 @@ namespace UnityEngine {
         public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => other is Object o ? this == o : other is null && destroyed;
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static T Instantiate<T>(T original) where T : Object {
             if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is GameObject g) return (T)(Object)CloneTree(g, out _);
-            if (original is Component c) {
-                CloneTree(c.gameObject, out var map);
-                return (T)map[c];
-            }
-            var copy = (Object)original.MemberwiseClone();
-            copy._name = original.name + "(Clone)";
-            return (T)copy;
+            var c = (Component)(Object)original;
+            CloneTree(c.gameObject, out var map);
+            return (T)map[c];
         }
 
         static GameObject CloneTree(GameObject src, out Dictionary<object, object> map) {
