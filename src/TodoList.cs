@@ -67,7 +67,7 @@ public class TodoList : Furniture {
 		if (FocusController.viewFocus == this && !ViewControl.viewControl.APopUpIsOpen() && Time.time > FurnitureView.furnitureView.revealTime + 1.0f && !claimInProgress) {
 			int i;
 			// At most one quest is claimed per pass; the break leaves the rest for later frames.
-			for (i = 0; i < 3; i ++) {
+			for (i = 0; i < QuestControl.maxActiveQuests; i ++) {
 				if (QuestControl.CompleteAndUnclaimedQuest(QuestControl.questControl.activeQuests[i].id)) {
 					StartCoroutine(ClaimQuest(i));
 					break;
