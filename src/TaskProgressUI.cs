@@ -7,7 +7,7 @@ public class TaskProgressUI : ProgressBar
     /// and the access throw.
     /// </summary>
     protected override float GetProgress () {
-        return (float) (FocusController.viewFurniture as TaskFurniture).taskFurnitureData.taskProgress;
+        return (FocusController.viewFurniture as TaskFurniture).taskFurnitureData.taskProgress;
     }
     
     /// <summary>
