@@ -171,8 +171,6 @@ public class BezierSpline : MonoBehaviour {
 		// over the estimated length.
 		var evenInitialTimeSkip = 1.0f / (EstimateLengthNoStateUpdate() * verticesPerUnit);
 
-		var startPlayerPos = GetPoint(0);
-
 		var outputTimes = new System.Collections.Generic.List<float>(){ 0 };
 
 		float t = 0;
